@@ -1,0 +1,7 @@
+namespace Rennono.Comun.Modelos
+{
+    public class Envio
+    {
+        public string cuponEncriptado { get; set; }
+    }
+}
