@@ -13,7 +13,7 @@ namespace GestorCupones
     {
         BD_COIEntities entidades;
         WebApiUtils<List<Envio>> webApi;
-        private readonly string URL_ENVIO = "http://cupones-api.example/api/v2/siadco/";
+        private readonly string URL_ENVIO = System.Configuration.ConfigurationManager.AppSettings["URL_ENVIO"];
 
         public GestorEnvio()
         {
