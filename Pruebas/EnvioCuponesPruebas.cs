@@ -33,7 +33,7 @@ namespace Pruebas
             SqliteConnection.ClearAllPools();
             File.Delete("BD_COI.db");
             Ejecutar(File.ReadAllText("BD_COI.sql"));
-            Ejecutar("INSERT INTO SUCURSALES (COD_SUCURSAL, ID_REGION) VALUES (@p0, @p1), (@p2, @p3)", "S01", 1, "S02", 2);
+            Ejecutar("INSERT INTO SUCURSALES (COD_SUCURSAL, ID_REGION) VALUES (@p0, @p1), (@p2, @p3), (@p4, @p5)", "S01", 1, "S02", 2, "S03", DBNull.Value);
             for (int i = 0; i < cupones.Length; i++)
             {
                 Ejecutar("INSERT INTO CUPON_PROMO (NRO_CUPON, FECHA, FACTURA, COD_SUCURSAL, ENVIADO) VALUES (@p0, @p1, @p2, @p3, @p4)",
@@ -46,26 +46,29 @@ namespace Pruebas
             return Ejecutar("SELECT group_concat(NRO_CUPON || '=' || ENVIADO, ' ') FROM (SELECT * FROM CUPON_PROMO ORDER BY NRO_CUPON)");
         }
 
-        private void EjecutarPrograma(bool conApi)
+        private string EjecutarPrograma(bool conApi)
         {
+            var salida = new StringWriter();
+            Console.SetOut(salida);
             if (conApi)
             {
                 api.Iniciar(ConfigurationManager.AppSettings["URL_ENVIO"]);
             }
             Assembly.Load("RennonoSinc").EntryPoint.Invoke(null, new object[] { new string[0] });
             api.Detener();
+            return salida.ToString();
         }
 
         [Fact]
-        public void EnviaLosPendientesDeDosSucursalesYLosMarca()
+        public void EnviaLosPendientesDeTresSucursalesYLosMarca()
         {
-            CrearBase(("C001", "S01", false), ("C002", "S02", false), ("C003", "S01", true));
+            CrearBase(("C001", "S01", false), ("C002", "S02", false), ("C003", "S01", true), ("C004", "S03", false));
 
             EjecutarPrograma(true);
 
-            Assert.Equal(new[] { ("C001", "S01", (byte)1, 1500.50m, FECHA), ("C002", "S02", (byte)2, 1501.50m, FECHA.AddDays(1)) },
+            Assert.Equal(new[] { ("C001", "S01", (byte)1, 1500.50m, FECHA), ("C002", "S02", (byte)2, 1501.50m, FECHA.AddDays(1)), ("C004", "S03", (byte)0, 1503.50m, FECHA.AddDays(3)) },
                 Assert.Single(api.Recibidos).Select(c => (c.numeroCupon, c.codigoSucursal, c.codigoRegion, c.factura, c.fecha)).OrderBy(c => c));
-            Assert.Equal("C001=1 C002=1 C003=1", Enviados());
+            Assert.Equal("C001=1 C002=1 C003=1 C004=1", Enviados());
         }
 
         [Fact]
@@ -84,8 +87,10 @@ namespace Pruebas
         {
             CrearBase(("C001", "S01", false));
 
-            EjecutarPrograma(false);
+            var salida = EjecutarPrograma(false);
 
+            Assert.DoesNotContain("correctamente", salida);
+            Assert.DoesNotContain("NullReference", salida);
             Assert.Equal("C001=0", Enviados());
         }
     }

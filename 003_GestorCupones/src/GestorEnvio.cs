@@ -34,7 +34,7 @@ namespace GestorCupones
                                  suc
                              }).Select(h => new Cupon
                              {
-                                 codigoRegion = h.suc.ID_REGION.Value,
+                                 codigoRegion = h.suc.ID_REGION ?? 0,
                                  codigoSucursal = h.suc.COD_SUCURSAL,
                                  factura = h.cup.FACTURA,
                                  fecha = h.cup.FECHA,
@@ -61,6 +61,11 @@ namespace GestorCupones
                     webApi = new WebApiUtils<List<Envio>>();
                     Resultado respuestaObtenida = webApi.Post(URL_ENVIO, envios);
 
+                    if (respuestaObtenida?.cupons == null)
+                    {
+                        throw new Exception("La API de cupones no devolvio un resultado");
+                    }
+
                     if(respuestaObtenida.cupons.Count > 0)
                     {
                         SettearCuponEnviado(respuestaObtenida);
@@ -70,6 +75,7 @@ namespace GestorCupones
             catch (Exception ex)
             {
                 Console.Write(ex.Message);
+                throw;
             }
         }
 
