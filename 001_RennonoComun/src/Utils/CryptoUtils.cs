@@ -12,22 +12,21 @@ namespace Rennono.Comun.Utils
         {
             byte[] llave;
             byte[] textoEnBytes = Encoding.UTF8.GetBytes(textoPlano);
-            var LLAVE_ENCRIPTADO_EN_BYTES = LLAVE_ENCRIPTACION;
 
             var objMd5 = new MD5CryptoServiceProvider();
 
-            llave = objMd5.ComputeHash(UTF8Encoding.UTF8.GetBytes(LLAVE_ENCRIPTADO_EN_BYTES));
+            llave = objMd5.ComputeHash(UTF8Encoding.UTF8.GetBytes(LLAVE_ENCRIPTACION));
             objMd5.Clear();
 
-            var objTripSDc = new TripleDESCryptoServiceProvider
+            var objTripleDes = new TripleDESCryptoServiceProvider
             {
                 Key = llave,
                 Mode = CipherMode.ECB,
                 Padding = PaddingMode.PKCS7
             };
 
-            var transformadorBytes = objTripSDc.CreateEncryptor().TransformFinalBlock(textoEnBytes, 0, textoEnBytes.Length);
-            objTripSDc.Clear();
+            var transformadorBytes = objTripleDes.CreateEncryptor().TransformFinalBlock(textoEnBytes, 0, textoEnBytes.Length);
+            objTripleDes.Clear();
 
             return Convert.ToBase64String(transformadorBytes, 0, transformadorBytes.Length);
         }
@@ -37,24 +36,22 @@ namespace Rennono.Comun.Utils
             byte[] llave;
             byte[] textoEnBytes = Convert.FromBase64String(textoEncriptado);
 
-            var LLAVE_ENCRIPTADO_EN_BYTES = LLAVE_ENCRIPTACION;
-
             var objMd5 = new MD5CryptoServiceProvider();
 
-            llave = objMd5.ComputeHash(UTF8Encoding.UTF8.GetBytes(LLAVE_ENCRIPTADO_EN_BYTES));
+            llave = objMd5.ComputeHash(UTF8Encoding.UTF8.GetBytes(LLAVE_ENCRIPTACION));
             objMd5.Clear();
 
-            var objTrim3DES = new TripleDESCryptoServiceProvider
+            var objTripleDes = new TripleDESCryptoServiceProvider
             {
                 Key = llave,
                 Mode = CipherMode.ECB,
                 Padding = PaddingMode.PKCS7
             };
 
-            var transformadorBytes = objTrim3DES.CreateDecryptor().TransformFinalBlock(textoEnBytes, 0
+            var transformadorBytes = objTripleDes.CreateDecryptor().TransformFinalBlock(textoEnBytes, 0
                 , textoEnBytes.Length);
 
-            objTrim3DES.Clear();
+            objTripleDes.Clear();
 
             return UTF8Encoding.UTF8.GetString(transformadorBytes);
         }
