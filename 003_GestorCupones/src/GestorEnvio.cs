@@ -43,21 +43,19 @@ namespace GestorCupones
 
                 if (datos.Count > 0)
                 {
-                    var forEnvio = JsonConvert.SerializeObject(datos);
                     List<Envio> envios = new List<Envio>();
 
                     foreach (Cupon item in datos)
                     {
                         var data = JsonConvert.SerializeObject(item);                       
-                        var cuponEscriptado = Convert.ToBase64String(Encoding.UTF8.GetBytes(data));
+                        var cuponCodificado = Convert.ToBase64String(Encoding.UTF8.GetBytes(data));
 
                         var envio = new Envio
                         {
-                            cuponEncriptado = cuponEscriptado
+                            cuponEncriptado = cuponCodificado
                         };
                         envios.Add(envio);
                     }
-                    var enviosJson = JsonConvert.SerializeObject(envios);
                     webApi = new WebApiUtils<List<Envio>>();
                     Resultado respuestaObtenida = webApi.Post(URL_ENVIO, envios);
 
